@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//Just a subclass of job
+public class CriminalJob : Job
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//Subclass of job
+public class ReputationJob : Job
+{
+}
