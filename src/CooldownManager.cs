@@ -25,12 +25,15 @@ public class CooldownManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // While stopped, job and dialog cooldowns freeze and the timer stops counting.
+        // While stopped, job, dialog and event cooldowns freeze and the timer stops counting.
         if (!gameStopped)
         {
             timer += Time.deltaTime;
             jobManager.ReduceTimes(Time.deltaTime);
             questManager.ReduceCooldown(Time.deltaTime);
+            eventManager.ReduceCooldown(Time.deltaTime);
+            //once the event cooldown is over each frame tries for an event
+            if (eventManager.cooldown <= 0) eventManager.WillEventOccur();
         }
 
     }
