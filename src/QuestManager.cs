@@ -105,10 +105,9 @@ public class QuestManager : MonoBehaviour
         option1.gameObject.SetActive(false);
         option2.gameObject.SetActive(false);
 
-        // Switches dialogs before reading the cooldown, so coolDown comes from the new dialog's
-        // answer at the same index.
-        InitActiveDialog(activeDialog.answers[option].nextQuest);
+        // Reads the chosen answer's cooldown before switching to the next dialog.
         cooldown = activeDialog.answers[option].coolDown;
+        InitActiveDialog(activeDialog.answers[option].nextQuest);
         needUpdate = true;
 
     }
