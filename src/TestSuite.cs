@@ -32,6 +32,14 @@ public class TestSuite : MonoBehaviour
         this.RequestBanner();
     }
 
+    // The video ad outlives the scene, so the handlers are let go with this component.
+    void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+    }
+
     public void StartSuite()
     {
         MediationTestSuite.Show(appId);
