@@ -71,6 +71,7 @@ public static class Scenes
         GameManager game = gameManager.AddComponent<GameManager>();
 
         Transform canvas = Obj("Canvas").AddComponent<Canvas>().transform;
+        // ContentPlace holds the map and the stats; an open view comes next, at index 2
         Transform content = Obj("ContentPlace", canvas).transform;
         Transform map = Obj("Map", content).transform;
         foreach (string building in new[] { "Armory", "Gallery", "Realtor", "Restaurant", "Hospital", "Help", "Jobs" })
@@ -93,12 +94,12 @@ public static class Scenes
         }
         ui.stateTexts[0].gameObject.AddComponent<StateAnimation>();
 
-        Transform dialog = Obj("Dialog", content).transform;
+        Transform dialog = Obj("Dialog", map).transform;
         quests.questDescription = Label("QuestDescription", dialog);
         quests.option1 = Btn("Option1", dialog);
         quests.option2 = Btn("Option2", dialog);
         quests.timer = Label("Timer", Obj("TimerPanel", dialog, false).transform);
-        ui.actionBar = Obj("ActionBar", content);
+        ui.actionBar = Obj("ActionBar", canvas);
         ui.actionBar.AddComponent<Animator>();
         ui.loadingPanel = Obj("LoadingPanel", canvas, false);
 

@@ -30,11 +30,8 @@ public class EventManager : MonoBehaviour
         //about 1 percent chance to event
         if (Random.Range(1, 100) > 98 && user.isReadyForEvent)
         {
-            //execute, stop the game and set a new cooldown
+            //execute and set a new cooldown
             ExecuteEvent();
-            // The game is paused after the event so the player can read the warning; timers stay
-            // frozen until StartGame is called.
-            cooldownManager.StopGame();
             cooldown = Random.Range(300, 600);
         }
     }
@@ -57,7 +54,7 @@ public class EventManager : MonoBehaviour
 
         //Select a random event and is there any result of that event
         Event newEvent = RandomEvent();
-        // An event with no results is skipped without any warning.
+        // An event with no results is skipped without any warning, and the game goes on.
         if (newEvent == null || newEvent.results.Count == 0)
             return;
 
@@ -70,6 +67,9 @@ public class EventManager : MonoBehaviour
         }
 
         //tell to the user that event occured
+        // The game is paused so the player can read the warning; timers stay frozen until closing
+        // it calls StartGame.
+        cooldownManager.StopGame();
         uIManager.InstantiateWarning(newEvent.description);
 
     }

@@ -72,12 +72,11 @@ public class ItemManager : MonoBehaviour
 
             //this items changes user's properties by using results
             default:
-                // Cash is taken only after every result is applied, so an early return below
-                // leaves the cash untouched.
+                // Every result is checked before any is applied, so an early return below
+                // leaves the stats and the cash untouched.
                 foreach (var result in item.results)
                 {
-                    // Health at 300 or more counts as full; the purchase stops at this point and
-                    // results applied earlier in the loop are kept.
+                    // Health at 300 or more counts as full; the purchase stops here.
                     if (result.type == "Health" && user.Health >= 300)
                     {
                         ui.InstantiateWarning(Warning.Instance.warnings["AlreadyFullHealth"]);
@@ -88,7 +87,9 @@ public class ItemManager : MonoBehaviour
                         ui.InstantiateWarning(Warning.Instance.warnings["AlreadyFullEnegery"]);
                         return;
                     }
-
+                }
+                foreach (var result in item.results)
+                {
                     user.UpdateValues(result.value, result.type, result.isNumeric, result.isHarmful);
                 }
                 break;

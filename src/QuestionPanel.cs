@@ -26,6 +26,7 @@ public class QuestionPanel : MonoBehaviour
         if (instance != null && instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         instance = this;

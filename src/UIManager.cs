@@ -126,7 +126,7 @@ public class UIManager : MonoBehaviour
     public void ReturnToMap()
     {
 
-        if (contentPlace.transform.childCount < 2) //mapview
+        if (contentPlace.transform.childCount > 2) //mapview
         {
             activeView = contentPlace.transform.GetChild(2).gameObject;
         }

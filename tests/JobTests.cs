@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -115,6 +116,9 @@ public class JobTests : GameTest
         Assert.Null(content.Find("JobsView"));
         Do("click Armory", "key Escape");
         Assert.Null(content.Find("MarketView"));
+        // A shop opened over Help: Back takes the view at index 2, a second Back the other
+        Do("click Help", "click Armory", "key Escape", "call UIManager.ReturnToMap");
+        Assert.Equal(2, content.childCount);
         Do("call UIManager.ToggleActionBar");
         Assert.True(Plays(ui.actionBar.GetComponent<Animator>(), "PanelOpen"));
         Do("key Escape");
@@ -149,6 +153,10 @@ public class JobTests : GameTest
         user.Hunger = 250;
         Do("click Restaurant", "click Sign");
         Assert.Equal((280, 80), (user.Hunger, user.Cash));
+        // A full stat in any result stops the purchase before any result is applied
+        (user.Health, user.Hunger) = (250, 300);
+        Get<ItemManager>().BuyItem(new Item { type = "food", cost = 20, results = { new Result { type = "Health", value = 30 }, new Result { type = "Hunger", value = 30 } } });
+        Assert.Equal((250, 80, "You are not hungry."), (user.Health, user.Cash, LastWarning()));
     }
 
     [Fact]
@@ -234,6 +242,11 @@ public class JobTests : GameTest
         Do("wait 1");
         Assert.Equal(timer, cooldowns.timer);
         Do("click Close");
+        Assert.False(cooldowns.gameStopped);
+        // An event without results shows nothing, so the game goes on
+        events.events = new List<Event> { new Event { results = new List<Result>() } };
+        events.cooldown = 0;
+        Do("wait 20");
         Assert.False(cooldowns.gameStopped);
     }
 
