@@ -247,6 +247,7 @@ public class JobTests : GameTest
         events.events = new List<Event> { new Event { results = new List<Result>() } };
         events.cooldown = 0;
         Do("wait 20");
+        Assert.InRange(events.cooldown, 300, 599);
         Assert.False(cooldowns.gameStopped);
     }
 
