@@ -38,14 +38,14 @@ public class QuestionPanel : MonoBehaviour
     /// </summary>
     public void AskQuestion(string text, UnityAction yesAction, UnityAction noAction)
     {
-        JObject signalFile = JObject.Parse(GetComponent<Translator>().FindFile("translation").text);
+        JObject translation = JObject.Parse(GetComponent<Translator>().FindFile("translation").text);
         GameObject go = Instantiate(questionPrefab, uiManager.contentPlace.transform);
         questionText = go.transform.GetChild(0).GetChild(0).GetComponent<Text>();
         yesButton = go.transform.GetChild(0).GetChild(1).GetComponent<Button>();
         noButton = go.transform.GetChild(0).GetChild(2).GetComponent<Button>();
         questionText.text = text;
-        yesButton.transform.GetChild(0).GetComponent<Text>().text = (string)signalFile["questionPanelYes"];
-        noButton.transform.GetChild(0).GetComponent<Text>().text = (string)signalFile["questionPanelNo"];
+        yesButton.transform.GetChild(0).GetComponent<Text>().text = (string)translation["questionPanelYes"];
+        noButton.transform.GetChild(0).GetComponent<Text>().text = (string)translation["questionPanelNo"];
 
         // Each button runs the caller's action first and then destroys this dialog.
         yesButton.onClick.RemoveAllListeners();

@@ -264,19 +264,19 @@ public class UIManager : MonoBehaviour
 
     public void Suicide()
     {
-        TextAsset signalFile = GetComponent<Translator>().FindFile("translation");
-        JObject RuleWords = JObject.Parse(signalFile.text);
+        TextAsset translationFile = GetComponent<Translator>().FindFile("translation");
+        JObject translation = JObject.Parse(translationFile.text);
         // No does nothing. Yes kills the user with the cause "Suicide".
-        QuestionPanel.Instance.AskQuestion(RuleWords["SuicideWarning"].ToString(), () => { user.Die("Suicide"); }, () => { });
+        QuestionPanel.Instance.AskQuestion(translation["SuicideWarning"].ToString(), () => { user.Die("Suicide"); }, () => { });
     }
 
     public void ShowAd()
     {
-        TextAsset signalFile = GetComponent<Translator>().FindFile("translation");
-        JObject RuleWords = JObject.Parse(signalFile.text);
+        TextAsset translationFile = GetComponent<Translator>().FindFile("translation");
+        JObject translation = JObject.Parse(translationFile.text);
         // Yes asks "AdManager" for a rewarded video. The loading panel stays up until
         // CloseLoadingPanel is called.
-        QuestionPanel.Instance.AskQuestion(RuleWords["AdWarning"].ToString(), () =>
+        QuestionPanel.Instance.AskQuestion(translation["AdWarning"].ToString(), () =>
         {
             GameObject.Find("AdManager").GetComponent<TestSuite>().RequestRewardBasedVideo();
             ShowLoadingPanel();
