@@ -107,7 +107,6 @@ public class ItemManager : MonoBehaviour
     {
         // Uses the fixed soldier at 1000 cost; soldiers can be bought again and again, with no
         // ownership check.
-        Item soldier = this.soldier;
         //Is enough money to buy it
         if (user.Cash < soldier.cost)
         {

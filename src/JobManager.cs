@@ -28,7 +28,7 @@ public class JobManager : MonoBehaviour
     {
         // Each job card is 550 units tall plus the layout spacing, plus 50 of padding; with 4 jobs
         // and spacing 20 that gives 2200+80+50 = 2330.
-        float jobsBoundary = criminalJobs.Count * 550 + ((int)(contentPlaceForJobs.GetComponent<VerticalLayoutGroup>()).spacing * criminalJobs.Count) + 50;
+        float jobsBoundary = criminalJobs.Count * 550 + (int)contentPlaceForJobs.GetComponent<VerticalLayoutGroup>().spacing * criminalJobs.Count + 50;
 
         contentPlaceForJobs.GetComponent<RectTransform>().sizeDelta = new Vector2(contentPlaceForJobs.GetComponent<RectTransform>().sizeDelta.x, jobsBoundary);
 
@@ -64,7 +64,7 @@ public class JobManager : MonoBehaviour
 
             }
 
-            var infoPart = jobItemPrefab.transform.Find("InfoPart").gameObject.transform;
+            var infoPart = jobItemPrefab.transform.Find("InfoPart");
             infoPart.GetChild(0).GetComponent<Text>().text = job.name;
             infoPart.GetChild(1).GetComponent<Text>().text = job.min + "-" + job.max + "$";
 
@@ -84,7 +84,7 @@ public class JobManager : MonoBehaviour
             float minutes = job.cooldown / 60;
             float seconds = job.cooldown % 60;
 
-            newPrefab.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = "0" + (((int)minutes)) + ":" + ((int)seconds < 10 ? ("0" + ((int)seconds)) : (string.Empty + (int)seconds));
+            newPrefab.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = "0" + (int)minutes + ":" + ((int)seconds < 10 ? "0" + (int)seconds : string.Empty + (int)seconds);
 
             // Added in the same order as criminalJobs, so ReduceTimes can use one index for both
             // lists.
@@ -192,7 +192,7 @@ public class JobManager : MonoBehaviour
             float minutes = job.cooldown / 60;
 
             float seconds = job.cooldown % 60;
-            jobCooldowns[i].text = "0" + (((int)minutes)) + ":" + ((int)seconds < 10 ? ("0" + ((int)seconds)) : (string.Empty + (int)seconds));
+            jobCooldowns[i].text = "0" + (int)minutes + ":" + ((int)seconds < 10 ? "0" + (int)seconds : string.Empty + (int)seconds);
         }
     }
 }

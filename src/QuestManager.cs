@@ -74,7 +74,7 @@ public class QuestManager : MonoBehaviour
             float minutes = cooldown / 60;
 
             float seconds = cooldown % 60;
-            timer.text = "0" + (((int)minutes)) + ":" + ((int)seconds < 10 ? ("0" + ((int)seconds)) : (string.Empty + (int)seconds));
+            timer.text = "0" + (int)minutes + ":" + ((int)seconds < 10 ? "0" + (int)seconds : string.Empty + (int)seconds);
         }
         else
         {
@@ -123,7 +123,7 @@ public class QuestManager : MonoBehaviour
         }
 
         //Dialog has any requirement
-        if (activeDialog.requirements != null && activeDialog.requirements != null)
+        if (activeDialog.requirements != null)
         {
             foreach (var req in activeDialog.requirements)
             {

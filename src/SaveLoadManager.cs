@@ -91,7 +91,7 @@ public class SaveLoadManager : MonoBehaviour
             user.Hunger = (int)LoadData(user.Hunger, "Hunger");
             user.lastDialogNo = (string)LoadData(user.lastDialogNo, "LastDialogNo");
             // The 1 only selects the int path. A missing key reads as 0, which gives false.
-            user.isReadyForEvent = (int)LoadData(1, "IsReadyForEvent") == 1 ? true : false;
+            user.isReadyForEvent = (int)LoadData(1, "IsReadyForEvent") == 1;
 
             //armory
             foreach (Item item in gameObject.GetComponent<ItemManager>().armory)

@@ -49,7 +49,7 @@ public class StoryManager : MonoBehaviour
             next.gameObject.SetActive(false);
             if (stage == 0)
             {
-                form.gameObject.SetActive(true);
+                form.SetActive(true);
                 // The start button saves the name, marks the story as seen and moves the stage to
                 // 1, so later visits skip the form.
                 start.onClick.AddListener(() =>

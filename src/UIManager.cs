@@ -187,8 +187,8 @@ public class UIManager : MonoBehaviour
     {
         int i = 0;
         string username = user.username;
-        Button signplace = (gameObject.GetComponent<MarketplaceInitializer>().signPlace
-                            .GetComponent<Button>());
+        Button signplace = gameObject.GetComponent<MarketplaceInitializer>().signPlace
+                            .GetComponent<Button>();
         signplace.transform.GetChild(1).GetComponent<Text>().text = string.Empty;
 
         signingSource.PlayOneShot(signing);
