@@ -181,13 +181,13 @@ public class QuestManager : MonoBehaviour
         option1.onClick.RemoveAllListeners();
         option1.onClick.AddListener(() =>
         {
-            CompleteDialog(0);
+            CompleteDialog((int)Options.First);
         });
 
         option2.onClick.RemoveAllListeners();
         option2.onClick.AddListener(() =>
         {
-            CompleteDialog(1);
+            CompleteDialog((int)Options.Second);
         });
         needUpdate = false;
     }

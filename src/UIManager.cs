@@ -241,11 +241,11 @@ public class UIManager : MonoBehaviour
     {
         Text textTobeAnimated = null;
 
-        if (state == "Health") textTobeAnimated = stateTexts[0];
-        if (state == "Hunger") textTobeAnimated = stateTexts[1];
-        if (state == "Cash") textTobeAnimated = stateTexts[2];
-        if (state == "Reputation") textTobeAnimated = stateTexts[3];
-        if (state == "Soldier") textTobeAnimated = stateTexts[4];
+        if (state == "Health") textTobeAnimated = stateTexts[(int)States.Health];
+        if (state == "Hunger") textTobeAnimated = stateTexts[(int)States.Hunger];
+        if (state == "Cash") textTobeAnimated = stateTexts[(int)States.Cash];
+        if (state == "Reputation") textTobeAnimated = stateTexts[(int)States.Reputation];
+        if (state == "Soldier") textTobeAnimated = stateTexts[(int)States.Soldier];
 
         if (harmful)
         {
